@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MyApploction
+{
+    /// <summary>
+    /// Static and not readonly, so any code can reassign it at run time.
+    /// </summary>
+    public static string packageName = "test";
+}
