@@ -6,8 +6,8 @@ public class AIWaypointsContainer : MonoBehaviour {
     public List<FollowNode> followNodes = new List<FollowNode>();
 
     /// <summary>
-    /// Returns the first free node. When all are taken, it returns a random node from the last 15
-    /// (Range excludes the last one), so the list must hold at least 16 nodes.
+    /// Returns the first free node. When all are taken, it returns a random node from the last 15,
+    /// so the list must hold at least 15 nodes.
     /// </summary>
     public FollowNode GetNode()
     {
@@ -17,7 +17,7 @@ public class AIWaypointsContainer : MonoBehaviour {
                     return followNodes[i];
         }
 
-        return followNodes[Random.Range(followNodes.Count-15,followNodes.Count-1)];
+        return followNodes[Random.Range(followNodes.Count-15,followNodes.Count)];
 
     }
 }

@@ -33,7 +33,7 @@ public class CameraMove : MonoBehaviour
             RaycastHit hitInfo;
             Ray ray = new Ray(target.position, transform.position - target.position);
 
-            if (Physics.Raycast(ray, out hitInfo, (int)sceneLayerMask))
+            if (Physics.Raycast(ray, out hitInfo, (transform.position - target.position).magnitude, sceneLayerMask))
             {
                 // Only CameraObstruct objects fade. The previous one is restored before the new
                 // one fades, and tagged objects must carry MeshMaterial.

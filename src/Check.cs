@@ -11,7 +11,7 @@ public class Check : MonoBehaviour
             AIMove ai = col.GetComponent<AIMove>();
             // Idle AI join any leader. A crowd member switches only to a strictly larger leader,
             // and only when RemoveFollower agrees.
-            if (ai.AiState == AI_STATE.LIPU)
+            if (ai.AiState == AIState.Free)
                 leader.AddFollower(ai, leader);
             else if ((ai.leader != leader) && (leader.Size > ai.leader.Size))
             {

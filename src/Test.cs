@@ -162,7 +162,7 @@ public class Test : MonoBehaviour
                 break;
         }
     }
-    int f, h,t,g;
+    int f, h,t,g,pp;
     /// <summary>
     /// The first point of each type becomes the parent group object; later ones are nested under it
     /// and numbered from 0.
@@ -242,10 +242,8 @@ public class Test : MonoBehaviour
         else
         {
             obj.transform.parent = PlayerPosParent.transform;
-            // Shares counter t with SetTopPoint, so placing Top and PlayerPos points changes each
-            // other's numbering.
-            obj.name = "PlayerPos" + (t+1);
-            t++;
+            obj.name = "PlayerPos" + (pp+1);
+            pp++;
         }
         obj.transform.position = pos;
     }
