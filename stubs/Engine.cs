@@ -30,7 +30,8 @@ namespace UnityEngine
             Time.timeScale = 1;
         }
 
-        /// <summary>One frame: Start, Update, trigger contacts, visibility, OnGUI, then a pending scene load.</summary>
+        /// <summary>One frame: Start, Update, trigger contacts, visibility, OnGUI, then a pending scene load.
+        /// Start also runs before the contacts, for what the updates created, as Unity runs it before any physics.</summary>
         public static void Frame()
         {
             inFrame = true;
@@ -38,8 +39,9 @@ namespace UnityEngine
             List<Action> due = later;
             later = new List<Action>();
             foreach (Action a in due) a();
-            foreach (Behaviour b in Behaviours()) if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
+            StartNew();
             foreach (Behaviour b in Behaviours()) if (b.started && Live(b)) Call(b, "Update");
+            StartNew();
             Contacts();
             Visibility();
             GUI.labels.Clear();
@@ -65,6 +67,11 @@ namespace UnityEngine
             foreach (Component c in go.components.ToArray())
                 if (c is Behaviour b && !b.awoken && !b.destroyed && go.activeInHierarchy) { b.awoken = true; Call(b, "Awake"); }
             foreach (Transform t in go.transform.children.ToArray()) Wake(t.gameObject);
+        }
+
+        static void StartNew()
+        {
+            foreach (Behaviour b in Behaviours()) if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
         }
 
         static bool Live(Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
