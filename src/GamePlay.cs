@@ -58,7 +58,7 @@ public class GamePlay : MonoBehaviour
         {
             if (m == colorId)
                 m++;
-            AIPlayers[i].SetMat(materials[m % materials.Length]);
+            AIPlayers[i].SetMat(materials[m]);
             players.Add(AIPlayers[i]);
         }
     }
