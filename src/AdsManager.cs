@@ -58,7 +58,7 @@ public class AdsManager : MonoBehaviour
 
         //显示开屏
 
-        if (!objU2A.Call<bool>("showADOutside", new object[] { gameObject.name }))
+        if (objU2A != null && !objU2A.Call<bool>("showADOutside", new object[] { gameObject.name }))
 
         {
 
@@ -98,7 +98,7 @@ public class AdsManager : MonoBehaviour
     public void OnADWelcomeClick(GameObject sender)
     {
         //显示欢迎页
-        if (!objU2A.Call<bool>("showADWelcome", new object[] { gameObject.name }))
+        if (objU2A != null && !objU2A.Call<bool>("showADWelcome", new object[] { gameObject.name }))
         {
 
         }
@@ -115,7 +115,7 @@ public class AdsManager : MonoBehaviour
     {
         //显示banner
 
-        if (!objU2A.Call<bool>("showADBanner", new object[] { gameObject.name })) {
+        if (objU2A != null && !objU2A.Call<bool>("showADBanner", new object[] { gameObject.name })) {
 
         }
     }
@@ -126,7 +126,7 @@ public class AdsManager : MonoBehaviour
 
     {
 
-        if (!objU2A.Call<bool>("showADNative", new object[] { gameObject.name }))
+        if (objU2A != null && !objU2A.Call<bool>("showADNative", new object[] { gameObject.name }))
 
         {
 
@@ -138,7 +138,7 @@ public class AdsManager : MonoBehaviour
     #region 激励视频广告
     public void OnADRewardClick(GameObject sender) {
 
-        if (!objU2A.Call<bool>("showADReward", new object[] { gameObject.name }))
+        if (objU2A != null && !objU2A.Call<bool>("showADReward", new object[] { gameObject.name }))
 
         {
 
@@ -182,7 +182,7 @@ public class AdsManager : MonoBehaviour
 
         //显示欢迎页
 
-        if (objU2A.Call<bool>("showADWelcome", new object[] { gameObject.name }))
+        if (objU2A != null && objU2A.Call<bool>("showADWelcome", new object[] { gameObject.name }))
 
         {
 
@@ -260,7 +260,7 @@ public class AdsManager : MonoBehaviour
             this.OnRewardAdsCompleteAction = action;
         }
 
-        if(objU2A.Call<bool>("showADReward", new object[] { gameObject.name }))
+        if(objU2A != null && objU2A.Call<bool>("showADReward", new object[] { gameObject.name }))
         {
             if(action!=null)
             this.OnRewardAdsCompleteAction = action;

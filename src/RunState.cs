@@ -53,8 +53,8 @@ public class RunState : State {
     public override void OnUpdate()
     {
         timer++;
-        // randomT starts at 0, so the first update plans a route at once, and later plans use the
-        // new randomT as their deadline.
+        // randomT starts at 0, so the first update plans a route at once. Each plan restarts the
+        // timer, and the next plan comes after the new randomT.
         if (timer >= randomT)
         {
             if (killerTarget.playerState == PlayerState.Die)
@@ -64,6 +64,7 @@ public class RunState : State {
             }
             else
             {
+                timer = 0;
                 randomT = UnityEngine.Random.Range(200, 300);
                 dir = moveController.transform.position - killerTarget.transform.position;
                 Vector3 random = new Vector3(UnityEngine.Random.Range(-5f, 5f), 0, UnityEngine.Random.Range(-5f, 5f));

@@ -118,6 +118,17 @@ public class RoundTests
         Host.Frames(30);
         Assert.True(Vector3.Distance(hunter.transform.position, player.transform.position) < gap - 1);
         Assert.True(Vector3.Distance(prey.transform.position, hunter.transform.position) > away);
+
+        // Chased on, the prey keeps each route for its random delay and does not replan every frame.
+        var headings = new System.Collections.Generic.HashSet<float>();
+        for (int i = 0; i < 280; i++)
+        {
+            hunter.transform.position = prey.transform.position + new Vector3(5, 0, 0);
+            Host.Frames(1);
+            if (i >= 270) headings.Add(prey.transform.localEulerAngles.y);
+        }
+        Assert.Equal(PlayerState.RunState, prey.playerState);
+        Assert.True(headings.Count <= 2);
     }
 
     [Fact]
