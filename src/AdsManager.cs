@@ -251,7 +251,7 @@ public class AdsManager : MonoBehaviour
     /// 观看视频获得金币 并且获得之后执行action
     /// </summary>
     /// <param name="action">获得之后执行方法</param>
-    public void WatchVedio_Freecoins(Action action)
+    public void WatchVideo_Freecoins(Action action)
     {
         // The action is stored before showing. If the show fails it stays stored and runs on the
         // next reward close.

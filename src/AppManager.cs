@@ -8,7 +8,7 @@ public static class AppManager
 {
     public static void SetPackage(string name)
     {
-        MyApploction.packageName = name;
+        MyApplication.packageName = name;
     }
 
     public static void LoadGame(Action action)
@@ -16,8 +16,8 @@ public static class AppManager
         AdsManager.Instance.GameLoad(action);
     }
 
-    public static void WatchVedio_Freecoins(Action action)
+    public static void WatchVideo_Freecoins(Action action)
     {
-        AdsManager.Instance.WatchVedio_Freecoins(action);
+        AdsManager.Instance.WatchVideo_Freecoins(action);
     }
 }

@@ -73,7 +73,7 @@ public class GamePlay : MonoBehaviour
         triggerSheeps.Add(ai);
     }
 
-    public void RemoveTirggerSheep(AIMove ai)
+    public void RemoveTriggerSheep(AIMove ai)
     {
         if (triggerSheeps.Remove(ai))
             sheepNum -= 1;
@@ -133,7 +133,7 @@ public class GamePlay : MonoBehaviour
         return players.Count == 1 && players[0] == Player;
     }
 
-    public void UpdateCamerConfig(int size)
+    public void UpdateCameraConfig(int size)
     {
         // The camera moves back by offset for each follower.
         cameraMove.f = cameraMove.offest + cameraMove.offset * size;

@@ -149,7 +149,7 @@ public class MenuView : MonoBehaviour
     }
     private void OnBtnVideoClick()
     {
-        AppManager.WatchVedio_Freecoins(delegate ()
+        AppManager.WatchVideo_Freecoins(delegate ()
         {
             // The reward sets the bonus to 5 rather than adding, so watching again does not stack.
             Game.InitNum = 5;

@@ -193,7 +193,7 @@ public class MoveController : MonoBehaviour
 
         // A free animal is taken out of the pool of free targets before it joins a flock.
         if (aimove.AiState == AIState.Free)
-            GamePlay.Instance.RemoveTirggerSheep(aimove);
+            GamePlay.Instance.RemoveTriggerSheep(aimove);
         ais.Add(aimove);
         aimove.SetLeader(leader, followNodes.GetNode(), mat);
         GamePlay.Instance.UpdateRankInfo();
@@ -201,7 +201,7 @@ public class MoveController : MonoBehaviour
         {
             // Only the player's growth changes the camera and plays the pickup sound and effect.
             // An AI shows the effect only while it is on screen.
-            GamePlay.Instance.UpdateCamerConfig(Size);
+            GamePlay.Instance.UpdateCameraConfig(Size);
             if (locationIndicator)
             {
                 locationIndicator.UpdatePlayerOffset(Size);

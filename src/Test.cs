@@ -7,7 +7,7 @@ using UnityEngine;
 public class Test : MonoBehaviour
 {
     public GameObject  TopObj,FreeObj,HideObj,BombBreakObj,PlayerPosObj,MedicalObj;
-    private GameObject CruuentObj,FreeParent,HideParent,TopParent,BombBreakParent,PlayerPosParent;
+    private GameObject CurrentObj,FreeParent,HideParent,TopParent,BombBreakParent,PlayerPosParent;
     public bool isDrag;
     private float rotationY;
     private string currentName= "请选择设置点类型";
@@ -95,37 +95,37 @@ public class Test : MonoBehaviour
     {
         if (GUI.Button(new Rect(0, 0, 100, 60), "设置Free点"))
         {
-            CruuentObj = FreeObj;
+            CurrentObj = FreeObj;
             type = PointType.Free;
             currentName = "当前设置Free点";
         }
         if (GUI.Button(new Rect(100, 0, 100, 60), "设置Hide点"))
         {
-            CruuentObj = HideObj;
+            CurrentObj = HideObj;
             type = PointType.Hide;
             currentName = "当前设置Hide点";
         }
         if (GUI.Button(new Rect(200, 0, 100, 60), "设置Top"))
         {
-            CruuentObj = TopObj;
+            CurrentObj = TopObj;
             type = PointType.Top;
             currentName = "当前设置Top点";
         }
           if (GUI.Button(new Rect(300, 0, 100, 60), "设置BombBreak"))
         {
-            CruuentObj = BombBreakObj;
+            CurrentObj = BombBreakObj;
             type = PointType.BombBreak;
             currentName = "当前设置BombBreak点";
         }
          if (GUI.Button(new Rect(400, 0, 100, 60), "设置PlayerPos"))
         {
-            CruuentObj = PlayerPosObj;
+            CurrentObj = PlayerPosObj;
             type = PointType.PlayerPos;
             currentName = "当前设置PlayerPos点";
         }
           if (GUI.Button(new Rect(500, 0, 100, 60), "设置Medical"))
         {
-            CruuentObj = MedicalObj;
+            CurrentObj = MedicalObj;
             type = PointType.Medical;
             currentName = "当前设置Medical点";
         }
@@ -136,7 +136,7 @@ public class Test : MonoBehaviour
     /// </summary>
     private void SetPoint(Vector3 pos)
     {
-        if (CruuentObj == null)
+        if (CurrentObj == null)
         {
             return;
         }
@@ -169,7 +169,7 @@ public class Test : MonoBehaviour
     /// </summary>
     private void SetFreePoint(Vector3 pos)
     {
-        GameObject obj = Instantiate(CruuentObj);
+        GameObject obj = Instantiate(CurrentObj);
         if (FreeParent == null)
         {
             obj.name = "FreePoint";
@@ -185,7 +185,7 @@ public class Test : MonoBehaviour
     }
     private void SetHidePoint(Vector3 pos)
     {
-        GameObject obj = Instantiate(CruuentObj);
+        GameObject obj = Instantiate(CurrentObj);
         if (HideParent == null)
         {
             obj.name = "HidePoint";
@@ -201,7 +201,7 @@ public class Test : MonoBehaviour
     }
      private void SetBombBreak(Vector3 pos)
     {
-        GameObject obj = Instantiate(CruuentObj);
+        GameObject obj = Instantiate(CurrentObj);
         if (BombBreakParent == null)
         {
             obj.name = "BombBreak";
@@ -217,7 +217,7 @@ public class Test : MonoBehaviour
     }
      private void SetTopPoint(Vector3 pos)
     {
-        GameObject obj = Instantiate(CruuentObj);
+        GameObject obj = Instantiate(CurrentObj);
         if (TopParent == null)
         {
             obj.name = "TopPoint";
@@ -233,7 +233,7 @@ public class Test : MonoBehaviour
     }
     private void SetPlayerPos(Vector3 pos)
     {
-        GameObject obj = Instantiate(CruuentObj);
+        GameObject obj = Instantiate(CurrentObj);
         if (PlayerPosParent == null)
         {
             obj.name = "PlayerPos0";
@@ -252,7 +252,7 @@ public class Test : MonoBehaviour
     /// </summary>
     private void SetMedical(Vector3 pos)
     {
-        GameObject obj = Instantiate(CruuentObj);      
+        GameObject obj = Instantiate(CurrentObj);      
             obj.name = "Medical";
        obj.transform.position = pos;
     }

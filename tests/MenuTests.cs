@@ -106,13 +106,13 @@ public class MenuTests
     {
         World.Start();
         AdsManager ads = AdsManager.Instance;
-        Assert.Equal("com.crowded.city.slink", MyApploction.packageName);
+        Assert.Equal("com.crowded.city.slink", MyApplication.packageName);
         int rewards = 0, loads = 0, overs = 0;
 
         ads.GameOver(() => overs++);
         Assert.Equal(1, overs);
         ads.GameLoad(() => loads++);
-        ads.WatchVedio_Freecoins(() => rewards++);
+        ads.WatchVideo_Freecoins(() => rewards++);
         Assert.Equal(0, loads + rewards);
         Host.Frames(1);
         Assert.Equal(1, loads);

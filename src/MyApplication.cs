@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MyApploction
+public class MyApplication
 {
     /// <summary>
     /// Static and not readonly, so any code can reassign it at run time.
