@@ -145,15 +145,12 @@ public class AIMove : MonoBehaviour
             }
             else if (other.CompareTag("Player"))
             {
-                if (other.CompareTag("Player"))
+                MoveController moveController = other.GetComponent<MoveController>();
+                // Touching a rival leader that has no followers eliminates it; the check is
+                // inside CheckKill.
+                if (moveController != leader)
                 {
-                    MoveController moveController = other.GetComponent<MoveController>();
-                    // Touching a rival leader that has no followers eliminates it; the check is
-                    // inside CheckKill.
-                    if (moveController != leader)
-                    {
-                        moveController.CheckKill(leader);
-                    }
+                    moveController.CheckKill(leader);
                 }
             }
         }

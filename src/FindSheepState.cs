@@ -121,21 +121,21 @@ public class FindSheepState : State
         Collider[] col = Physics.OverlapSphere(moveController.transform.position, 20, moveController.playerMask);
         if (col.Length > 1)
         {
-            MoveController aiMove;
+            MoveController mc;
             int num = 0;
             for (int i = 0; i < col.Length; i++)
             {
-                aiMove = col[i].GetComponent<MoveController>();
+                mc = col[i].GetComponent<MoveController>();
                 // A bigger rival nearby makes the AI flee. One that is more than 5 smaller makes
                 // it hunt. The first collider to meet either rule decides.
-                if (aiMove.Size > moveController.Size)
+                if (mc.Size > moveController.Size)
                 {
                     num++;
                     moveController.EnterRunState();
                     return;
                 }
 
-                if (moveController.Size > aiMove.Size + 5)
+                if (moveController.Size > mc.Size + 5)
                 {
                     moveController.EnterFindPlayer();
                     return;

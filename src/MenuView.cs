@@ -84,7 +84,7 @@ public class MenuView : MonoBehaviour
         // Progress is shown against the score needed for the next level (current level + 1);
         // fillAmount is the same ratio, 0 to 1 while the score is below that threshold.
         txtScore.text = Game.GetScore() + "/" + Game.GetNextLevelScore(Game.GetCurrentLevel() + 1);
-        imgLevel.fillAmount = (float)Game.GetScore() / (float)Game.GetNextLevelScore(Game.GetCurrentLevel() + 1);
+        imgLevel.fillAmount = (float)Game.GetScore() / Game.GetNextLevelScore(Game.GetCurrentLevel() + 1);
         txtLevel.text = "Lv." + Game.GetCurrentLevel();
         ShowStartAiNum();
     }
